@@ -259,7 +259,10 @@ namespace UnityEngine
 				coroutines.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
 		}
 
-		/// <summary>One frame of that many real seconds: Start once, then FixedUpdate, Update and due coroutines.</summary>
+		/// <summary>
+		/// One frame of that many real seconds: Start once, then FixedUpdate (none while time is paused),
+		/// Update and the coroutines that are due.
+		/// </summary>
 		public static void Step(float seconds)
 		{
 			Time.realtimeSinceStartup += seconds;
@@ -272,7 +275,7 @@ namespace UnityEngine
 						c.started = true;
 						c.GetType().GetMethod("Start")?.Invoke(c, null);
 					}
-			foreach (string message in new[] { "FixedUpdate", "Update" })
+			foreach (string message in Time.timeScale == 0 ? new[] { "Update" } : new[] { "FixedUpdate", "Update" })
 				foreach (GameObject g in GameObject.scene.ToArray()) g.SendMessage(message);
 			foreach (var waiting in coroutines.ToArray())
 				if (Time.time >= waiting.until && coroutines.Remove(waiting)) Resume(waiting.routine);
