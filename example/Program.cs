@@ -38,6 +38,7 @@ static class Program
 
 		var checkpoint = new GameObject("Checkpoint").AddComponent<Collider>();
 		foreach (string car in new[] { "AI1", "AI2", "AI3", "AI4", "AI5", "Player" }) GameObject.Find(car).SendMessage("OnTriggerEnter", checkpoint);
+		Wheel(ai, "RL").rpm = 400;
 		int[,] checkpointsPassed = { { 2, 2, 1 }, { 2, 0, 2 }, { 0, 0, 1 }, { 1, 0, 0 } };
 		for (int second = 0; second < 4; second++)
 		{
@@ -50,7 +51,6 @@ static class Program
 				for (int i = 0; i < checkpointsPassed[second, car]; i++) GameObject.Find(new[] { "AI1", "AI2", "Player" }[car]).SendMessage("OnTriggerEnter", checkpoint);
 			for (int i = 0; i < 4; i++)
 			{
-				Wheel(ai, "RL").rpm = 400;
 				ai.transform.position += new Vector3(0, 0, 3);
 				Frame(0.25f);
 			}

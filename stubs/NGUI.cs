@@ -9,11 +9,10 @@ public class UILabel : MonoBehaviour
 
 public static class NGUITools
 {
-	/// <summary>Leaves a null object alone.</summary>
+	/// <summary>Sets the object and all its children, the object's own Transform coming first; leaves a null object alone.</summary>
 	public static void SetActive(GameObject go, bool state)
 	{
 		if (go == null) return;
-		go.active = state;
 		foreach (Component child in go.transform.GetComponentsInChildren(typeof(Transform)))
 			child.gameObject.active = state;
 	}
