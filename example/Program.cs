@@ -34,7 +34,7 @@ static class Program
 		Watch("AI1 rear torque", () => Wheel(ai, "RL").motorTorque);
 		Watch("player rear torque / brake", () => rear.motorTorque.ToString("F0") + " / " + rear.brakeTorque);
 		Watch("player front steer", () => front.steerAngle.ToString("F0"));
-		while (Time.realtimeSinceStartup < 12) Frame(0.25f);
+		while (Time.realtimeSinceStartup < 14) Frame(0.25f);
 
 		var checkpoint = new GameObject("Checkpoint").AddComponent<Collider>();
 		foreach (string car in new[] { "AI1", "AI2", "AI3", "AI4", "AI5", "Player" }) GameObject.Find(car).SendMessage("OnTriggerEnter", checkpoint);
@@ -61,6 +61,7 @@ static class Program
 		Console.WriteLine("Finish: placement label " + Label("Panel - Finish"));
 		GameObject.Find("Restart").SendMessage("OnClick");
 		Console.WriteLine("Restart: level " + Application.loadedLevel + " built again, time scale " + Time.timeScale + ", finish panel shown " + Shown("Panel - Finish"));
+		for (float restarted = Time.realtimeSinceStartup; Time.realtimeSinceStartup < restarted + 12;) Frame(0.25f);
 	}
 
 	static void Watch(string name, Func<object> value) => watched[name] = value;
@@ -122,6 +123,7 @@ static class Program
 
 		var path = new GameObject("Path");
 		path.transform.position = new Vector3(0, 0, 50);
+		Child("Waypoint 0", path);
 		Child("Waypoint 1", path, new Vector3(50, 0, 0));
 		Child("Waypoint 2", path, new Vector3(50, 0, -50));
 		Child("Waypoint 3", path, new Vector3(0, 0, -50));

@@ -11,7 +11,6 @@ namespace UnityEngine
 	public class GameObject
 	{
 		internal static List<GameObject> scene = new List<GameObject>();
-		internal static GameObject adding;
 		internal readonly List<Component> components = new List<Component>();
 
 		public string name;
@@ -26,11 +25,10 @@ namespace UnityEngine
 			transform = AddComponent<Transform>();
 		}
 
-		/// <summary>The component's gameObject is set before its constructor runs, as in Unity.</summary>
+		/// <summary>The component's gameObject is set once its constructor has run, as in Unity.</summary>
 		public T AddComponent<T>() where T : Component, new()
 		{
-			adding = this;
-			T component = new T();
+			T component = new T { gameObject = this };
 			components.Add(component);
 			return component;
 		}
@@ -57,7 +55,7 @@ namespace UnityEngine
 
 	public class Component
 	{
-		public readonly GameObject gameObject = GameObject.adding;
+		public GameObject gameObject { get; internal set; }
 		internal bool started;
 
 		public Transform transform => gameObject.transform;

@@ -6,13 +6,14 @@ public class AICarTests : SceneTest
 	private readonly GameObject car;
 	private readonly AICarScript ai;
 	private readonly WheelCollider front, rearLeft, rearRight;
-	private readonly Transform group, waypoint;
+	private readonly Transform group, first, waypoint;
 
 	public AICarTests()
 	{
 		car = new GameObject("AI");
 		group = new GameObject("Path").transform;
 		group.position = new Vector3(0, 0, 30);
+		first = Child("First", group.gameObject).transform;
 		waypoint = Child("Waypoint", group.gameObject).transform;
 		waypoint.localPosition = new Vector3(30, 0, -30);
 		car.AddComponent<Rigidbody>();
@@ -38,7 +39,7 @@ public class AICarTests : SceneTest
 	{
 		ai.currentSpeed = 75;
 		Engine.Step(0.1f);
-		Assert.Equal(new object[] { group, waypoint }, ai.path.ToArray());
+		Assert.Equal(new object[] { first, waypoint }, ai.path.ToArray());
 		Assert.Equal(0, front.steerAngle);
 		Assert.Equal(0, ai.currentPathObj);
 		Assert.Equal(1.5f, ((AudioSource)car.GetComponent(typeof(AudioSource))).pitch);
@@ -51,6 +52,10 @@ public class AICarTests : SceneTest
 		Engine.Step(0.1f);
 		Assert.Equal(ai.maxSteer, front.steerAngle);
 		Assert.Equal(0, ai.currentPathObj);
+
+		ai.currentSpeed = 120;
+		Engine.Step(0.1f);
+		Assert.Equal(2.4f, ((AudioSource)car.GetComponent(typeof(AudioSource))).pitch);
 	}
 
 	[Fact]

@@ -8,11 +8,13 @@ public class RaceTests : SceneTest
 	[Fact]
 	public void CountdownPausesThenStartsTheRace()
 	{
+		Engine.Step(12);
 		var inGame = new GameObject("In game");
 		inGame.active = false;
 		var labelObject = new GameObject("Countdown");
 		var label = labelObject.AddComponent<UILabel>();
 		labelObject.AddComponent<countDown>().inGame = inGame;
+		Engine.Step(0.1f);
 
 		Engine.Step(9.5f);
 		Assert.Equal((0f, "2"), (Time.timeScale, label.text));

@@ -47,14 +47,13 @@ public class AICarScript : MonoBehaviour
 	}
 	public virtual void GetPath()
 	{
-		// GetComponentsInChildren also returns pathGroup's own Transform, so the group itself
-		// becomes path[0].
+		// GetComponentsInChildren also returns pathGroup's own Transform, which is no waypoint.
 		Component[] waypoints=pathGroup.GetComponentsInChildren(typeof(Transform));
 		path=new UnityScript.Lang.Array();
 		
 		foreach(Transform x in waypoints)
 		{
-			path.Add(x);
+			if(x!=pathGroup)path.Add(x);
 		}
 	}
 
@@ -62,7 +61,7 @@ public class AICarScript : MonoBehaviour
 	public virtual void EngineSound()
 	{
 		int i;
-		for(i=0;i<gearRatio.Length;i++)
+		for(i=0;i<gearRatio.Length-1;i++)
 		{
 			if(gearRatio[i]>currentSpeed)break;
 		}

@@ -20,26 +20,26 @@ public class countDown : MonoBehaviour
 	public virtual void  Start()
 	{
 		Time.timeScale = 0f;
+		vTime = Time.realtimeSinceStartup;
 	}
 	
 	public virtual void  Update()
 	{
 		if (!(SwitchOff))
 		{
-			// Timing uses seconds since app start, so the countdown assumes the race scene loads
-			// within about nine seconds.
-			if (!(Time.realtimeSinceStartup <= 9f) && !(Time.realtimeSinceStartup >= 10f))
+			// Timing uses real seconds since Start, as scaled time is paused.
+			if (!(Time.realtimeSinceStartup - vTime <= 9f) && !(Time.realtimeSinceStartup - vTime >= 10f))
 			{
 				Switch2();
 			}
 			
-			if (!(Time.realtimeSinceStartup <= 10f) && !(Time.realtimeSinceStartup >= 11f))
+			if (!(Time.realtimeSinceStartup - vTime <= 10f) && !(Time.realtimeSinceStartup - vTime >= 11f))
 			{
 				Switch1();
 			}
 			
 			// Runs every frame past eleven seconds until SwitchOff is set, half a second later.
-			if (!(Time.realtimeSinceStartup <= 11f))
+			if (!(Time.realtimeSinceStartup - vTime <= 11f))
 			{
 				StartCoroutine_Auto(SwitchGo());
 			}

@@ -16,11 +16,11 @@ public class lblPlacement : MonoBehaviour
 	
 	public lblPlacement()
 	{
-		lbl = (UILabel) gameObject.GetComponent(typeof(UILabel));
 	}
 	
 	public virtual void  Start()
 	{
+		lbl = (UILabel) gameObject.GetComponent(typeof(UILabel));
 		// Reads the final position once on start; requires an object tagged "Player" with
 		// CarGameScript.
 		FinalPos = ((CarGameScript) GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(CarGameScript))).FinalPosition;
