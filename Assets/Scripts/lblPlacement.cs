@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -52,7 +51,7 @@ public class lblPlacement : MonoBehaviour
 			ending = "th";
 		}
 		
-		lbl.text = RuntimeServices.op_Addition(FinalPos.ToString(), ending);
+		lbl.text = FinalPos.ToString() + ending;
 	}
 	
 	public virtual void  Main()

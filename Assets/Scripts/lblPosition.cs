@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -59,19 +58,15 @@ public class lblPosition : MonoBehaviour
 		aiPos5 = ((PosCounter) AI5.GetComponent(typeof(PosCounter))).carPos;
 		// Player must have all five AI references assigned, otherwise GetComponent on a missing
 		// object fails.
-		UnityScript.Lang.Array ary = new UnityScript.Lang.Array(new System.Object[]{aiPos1, aiPos2, aiPos3, aiPos4, aiPos5});
+		int[] aiPositions = new int[]{aiPos1, aiPos2, aiPos3, aiPos4, aiPos5};
 		pCounter = 1;
-		System.Collections.IEnumerator i = UnityRuntimeServices.GetEnumerator(ary);
-		while (i.MoveNext())
+		foreach (int c in aiPositions)
 		{
-			int c = RuntimeServices.UnboxInt32(i.Current);
+			// Ties do not push the player back; equal carPos counts as ahead. Example: AI
+			// values 5,3,3,1,7 against carPos 3 give place 3.
+			if (c > carPos)
 			{
-				// Ties do not push the player back; equal carPos counts as ahead. Example: AI
-				// values 5,3,3,1,7 against carPos 3 give place 3.
-				if (c > carPos)
-				{
-					pCounter++;
-				}
+				pCounter++;
 			}
 		}
 		UpdatePos();
@@ -83,22 +78,22 @@ public class lblPosition : MonoBehaviour
 		// pCounter ranges one to six, so every case sets pString.
 		if (pCounter == 1)
 		{
-			pString = RuntimeServices.op_Addition(pCounter.ToString(), "st");
+			pString = pCounter.ToString() + "st";
 		}
 		
 		if (pCounter == 2)
 		{
-			pString = RuntimeServices.op_Addition(pCounter.ToString(), "nd");
+			pString = pCounter.ToString() + "nd";
 		}
 		
 		if (pCounter == 3)
 		{
-			pString = RuntimeServices.op_Addition(pCounter.ToString(), "rd");
+			pString = pCounter.ToString() + "rd";
 		}
 		
 		if (pCounter == 4 || pCounter == 5 || pCounter == 6)
 		{
-			pString = RuntimeServices.op_Addition(pCounter.ToString(), "th");
+			pString = pCounter.ToString() + "th";
 		}
 		
 		lbl.text = pString;

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -16,7 +15,7 @@ public class pctMoney : MonoBehaviour
 	{
 		// PlayerPrefs key is "Bought" plus the car number, for example "Bought3"; value 1 hides
 		// the marker.
-		boughtString = RuntimeServices.op_Addition("Bought", CarNumber.ToString());
+		boughtString = "Bought" + CarNumber.ToString();
 		if (PlayerPrefs.GetInt(boughtString) == 1)
 		{
 			ThisObject.active = false;
