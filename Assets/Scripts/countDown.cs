@@ -24,21 +24,21 @@ public class countDown : MonoBehaviour
 	
 	public virtual void  Update()
 	{
-		if (!(SwitchOff))
+		if (!SwitchOff)
 		{
 			// Timing uses real seconds since Start, as scaled time is paused.
-			if (!(Time.realtimeSinceStartup - vTime <= 9f) && !(Time.realtimeSinceStartup - vTime >= 10f))
+			if (Time.realtimeSinceStartup - vTime > 9f && Time.realtimeSinceStartup - vTime < 10f)
 			{
 				Switch2();
 			}
 			
-			if (!(Time.realtimeSinceStartup - vTime <= 10f) && !(Time.realtimeSinceStartup - vTime >= 11f))
+			if (Time.realtimeSinceStartup - vTime > 10f && Time.realtimeSinceStartup - vTime < 11f)
 			{
 				Switch1();
 			}
 			
 			// Runs every frame past eleven seconds until SwitchOff is set, half a second later.
-			if (!(Time.realtimeSinceStartup - vTime <= 11f))
+			if (Time.realtimeSinceStartup - vTime > 11f)
 			{
 				StartCoroutine_Auto(SwitchGo());
 			}
