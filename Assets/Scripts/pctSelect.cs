@@ -18,62 +18,32 @@ public class pctSelect : MonoBehaviour
 		// row at y -390. Any other value leaves the marker where it is.
 		if (SelectedCar == 1)
 		{
-			Vector3 temp = transform.localPosition;
-			temp.x = -370;
-			transform.localPosition = temp;
-			Vector3 temp_2 = transform.localPosition;
-			temp_2.y = -160;
-			transform.localPosition = temp_2;
+			transform.localPosition = new Vector3(-370, -160, transform.localPosition.z);
 		}
 		
 		if (SelectedCar == 2)
 		{
-			Vector3 temp_3 = transform.localPosition;
-			temp_3.x = -130;
-			transform.localPosition = temp_3;
-			Vector3 temp_4 = transform.localPosition;
-			temp_4.y = -160;
-			transform.localPosition = temp_4;
+			transform.localPosition = new Vector3(-130, -160, transform.localPosition.z);
 		}
 		
 		if (SelectedCar == 3)
 		{
-			Vector3 temp_5 = transform.localPosition;
-			temp_5.x = 110;
-			transform.localPosition = temp_5;
-			Vector3 temp_6 = transform.localPosition;
-			temp_6.y = -160;
-			transform.localPosition = temp_6;
+			transform.localPosition = new Vector3(110, -160, transform.localPosition.z);
 		}
 		
 		if (SelectedCar == 4)
 		{
-			Vector3 temp_7 = transform.localPosition;
-			temp_7.x = 350;
-			transform.localPosition = temp_7;
-			Vector3 temp_8 = transform.localPosition;
-			temp_8.y = -160;
-			transform.localPosition = temp_8;
+			transform.localPosition = new Vector3(350, -160, transform.localPosition.z);
 		}
 		
 		if (SelectedCar == 5)
 		{
-			Vector3 temp_9 = transform.localPosition;
-			temp_9.x = -250;
-			transform.localPosition = temp_9;
-			Vector3 temp_10 = transform.localPosition;
-			temp_10.y = -390;
-			transform.localPosition = temp_10;
+			transform.localPosition = new Vector3(-250, -390, transform.localPosition.z);
 		}
 		
 		if (SelectedCar == 6)
 		{
-			Vector3 temp_11 = transform.localPosition;
-			temp_11.x = 245;
-			transform.localPosition = temp_11;
-			Vector3 temp_12 = transform.localPosition;
-			temp_12.y = -390;
-			transform.localPosition = temp_12;
+			transform.localPosition = new Vector3(245, -390, transform.localPosition.z);
 		}
 	}
 	
