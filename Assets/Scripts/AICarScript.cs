@@ -99,7 +99,7 @@ public class AICarScript : MonoBehaviour
 	{
 		Transform waypoint=path[currentPathObj] as Transform;
 		
-		Vector3 relativeWaypointPos=transform.InverseTransformPoint(new Vector3(waypoint.position.x,waypoint.position.y,waypoint.position.z));
+		Vector3 relativeWaypointPos=transform.InverseTransformPoint(waypoint.position);
 		
 		// Steering follows the waypoint's sideways share of its distance: a point dead ahead gives
 		// 0, one straight to the side gives maxSteer.
